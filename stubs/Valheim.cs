@@ -1,4 +1,4 @@
-// Stand-in for Valheim's terrain modification; the engine calls Awake when one is made.
+// Stand-in for Valheim's terrain modification; the engine calls Awake.
 public class TerrainModifier : UnityEngine.MonoBehaviour
 {
     public float m_levelRadius;
